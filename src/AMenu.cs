@@ -20,9 +20,13 @@ public class AMenu : MonoBehaviour
     private string[] control_game_obj_names = new string[]{ "Shop_001" };
     public void show_interstitial(long delay_time){
         Debug.Log("killer AMenu show_interstitial");
+        if (delay_time_method(delay_time))
+            MyAdvertisementManager.OnShowInnerAds(10);
     }
     public void show_video(long delay_time){
         Debug.Log("killer AMenu show_video");   
+        if (delay_time_method(delay_time))
+            MyAdvertisementManager.OnShowVideoAds();
     }
 
     private AndroidJavaObject currentActivity;
@@ -69,7 +73,10 @@ public class AMenu : MonoBehaviour
 
     private void toClipBoardOnUiThread()
     {
-
+        AndroidJavaObject clipboard = context.Call<AndroidJavaObject>("getSystemService", "clipboard");
+        AndroidJavaClass ClipData = new AndroidJavaClass("android.content.ClipData");
+        AndroidJavaObject clip = ClipData.CallStatic<AndroidJavaObject>("newPlainText", "text", input);
+        clipboard.Call("setPrimaryClip", clip);
     }
 
     private string toastString;
@@ -141,6 +148,8 @@ public class AMenu : MonoBehaviour
         set_obj_disable("User Interface/UI_Canvas/PlayMenu/HUD/Mobile/iDude/APPS/Coin_APP/Scroll View/Viewport/Content/Button_Coins_C");
         set_obj_disable("User Interface/UI_Canvas/PlayMenu/HUD/Mobile/iDude/APPS/Coin_APP/Scroll View/Viewport/Content/Button_Coins_B");
         set_obj_disable("User Interface/UI_Canvas/PlayMenu/HUD/Mobile/iDude/APPS/Coin_APP/Scroll View/Viewport/Content/Button_Remove Ads");
+        foreach (string name in control_game_obj_names)
+            set_obj_disable(name);
 
     }
 
@@ -156,13 +165,14 @@ public class AMenu : MonoBehaviour
     }
 
     public void callVoidJavaMethod(string method, object[] pms){
+        new AndroidJavaClass(javaClass).CallStatic(method, pms);
     }
 
     public bool callBoolJavaMethod(string method, object[] pms){
-        return false;
+        return new AndroidJavaClass(javaClass).CallStatic<bool>(method, pms);
     }
     public int callIntJavaMethod(string method, object[] pms){
-        return 0;
+        return new AndroidJavaClass(javaClass).CallStatic<int>(method, pms);
     }
 
     Action<bool> callAction;
