@@ -360,7 +360,7 @@ public class MyGameManagerController : MonoBehaviour
             s.AddComponent<MyGameManagerController>();
             s.name = "MyGameManagerController";
             s.SetActive(true);
-            UnityEngine.Object.DontDestroyOnLoad(s.gameObject);
+            UnityEngine.Object.DontDestroyOnLoad(s);
             return s.GetComponent<MyGameManagerController>();
         }
         else

@@ -83,8 +83,6 @@ namespace UnityEngine
             scene.Add(this);
         }
 
-        public GameObject gameObject => this;
-
         public void SetActive(bool value) => activeSelf = value;
 
         public static GameObject Find(string name) => scene.Find(o => o.activeSelf && o.name == name);
