@@ -8,7 +8,7 @@ using Xunit;
 
 // The scene, AMenu.mInstance and the Java record are static: the tests stay in one class, which xunit
 // runs one test at a time.
-public class JobTests
+public class AMenuTests
 {
     const string Activity = "com.unity3d.player.UnityPlayer.currentActivity";
     const string Context = Activity + ".getApplicationContext()";
@@ -17,7 +17,7 @@ public class JobTests
     readonly StringWriter log = new StringWriter();
     readonly List<string> calls = AndroidJavaObject.calls;
 
-    public JobTests()
+    public AMenuTests()
     {
         GameObject.scene.Clear();
         calls.Clear();
